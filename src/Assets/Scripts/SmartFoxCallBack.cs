@@ -566,12 +566,12 @@ public class SmartFoxCallBack : MonoBehaviour
         if(_message.Equals(string.Empty))
         {
             GameFactory.GetInstance().homePageUI.transform.Find("Room").Find("SearchRoom").Find("InputRoomNum").Find("Label").GetComponent<UILabel>().text = "请输入好友房间号";
-            GameFactory.GetInstance().homePageUI.transform.Find("CreateRoom").Find("RoomName").Find("RoomName_Input").Find("Label").GetComponent<UILabel>().text = "公平竞技，实力对决";
+            GameFactory.GetInstance().homePageUI.transform.Find("CreateRoom").Find("Create").Find("RoomName").Find("RoomName_Input").Find("Label").GetComponent<UILabel>().text = "公平竞技，实力对决";
         }
         else
         {
             GameFactory.GetInstance().homePageUI.transform.Find("Room").Find("SearchRoom").Find("InputRoomNum").Find("Label").GetComponent<UILabel>().text = _message;
-            GameFactory.GetInstance().homePageUI.transform.Find("CreateRoom").Find("RoomName").Find("RoomName_Input").Find("Label").GetComponent<UILabel>().text = _message;
+            GameFactory.GetInstance().homePageUI.transform.Find("CreateRoom").Find("Create").Find("RoomName").Find("RoomName_Input").Find("Label").GetComponent<UILabel>().text = _message;
         }
     }
 

@@ -10,6 +10,8 @@ public class HomePageOnClick : MonoBehaviour
 
     private void Start()
     {
+        message = GameFactory.GetInstance().homePageUI.transform.Find("Message").gameObject;
+        matching = GameFactory.GetInstance().homePageUI.transform.Find("Matching").gameObject;
     }
 
     /// <summary>

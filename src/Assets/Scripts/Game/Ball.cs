@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Ball : MonoBehaviour
+{
+    public BallModel ballModel = new BallModel();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 观战房间
+/// </summary>
+public class SpectatorsModel
+{
+    public string roomNum = "";
+}
