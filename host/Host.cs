@@ -124,7 +124,8 @@ public static class Host
 					Find(words[1]).GetComponent<UIEventListener>().onClick(Find(words[1]));
 					break;
 				case "type":
-					Find(words[1]).GetComponent<UIInput>().value = line.Trim().Split(new char[] { ' ' }, 3).Length > 2 ? line.Trim().Split(new char[] { ' ' }, 3)[2] : "";
+					string[] typed = line.Trim().Split(new char[] { ' ' }, 3);
+					Find(typed[1]).GetComponent<UIInput>().value = typed.Length > 2 ? typed[2] : "";
 					break;
 				case "show":
 					StringBuilder text = new StringBuilder();

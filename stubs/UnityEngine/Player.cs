@@ -53,9 +53,16 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public float volume = 1;
+		float level = 1;
 		public AudioClip clip;
 		public bool isPlaying;
+
+		/// <summary>Clamped to 0..1, as in Unity.</summary>
+		public float volume
+		{
+			get { return level; }
+			set { level = Math.Max(0, Math.Min(1, value)); }
+		}
 
 		public void Play()
 		{

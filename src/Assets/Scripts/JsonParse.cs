@@ -287,6 +287,8 @@ public class JsonParse
     public static void reconnectOtherInfo(string message)
     {
         userAttribute(GameFactory.GetInstance().playerModelAnother, message);
+        //断线时游戏界面还开着：重新打开，GameUI 按重连恢复这局
+        GameFactory.GetInstance().gameUI.SetActive(false);
         showGameUI();
     }
 
