@@ -55,7 +55,8 @@ public static class Host
 		Add("GameoverUI", typeof(GameOverUI)).SetActive(false);
 		Add("GameoverUI/Success", typeof(SuccessUI));
 		Add("GameoverUI/WaitAgain", typeof(WaitPlayerSelectAgainGame)).SetActive(false);
-		Add("OtherUI").SetActive(false);
+		Add("OtherUI/PlayerInfo").SetActive(false);
+		Add("OtherUI/Spectator").SetActive(false);
 		Add("BuyToApp");
 		Add("Notice/JoinMemoryRoom", typeof(JoinMemoryRoomUI)).SetActive(false);
 		Add("NoviceCourse", typeof(NoviceCourse)).SetActive(false);

@@ -90,7 +90,7 @@ public class CoreTests : GameTest
 			Run(Btn + b + "_Button");
 		Assert.Equal(new[] { "buyGoldToAPP()", "buyMyRedPacketAPP()", "buyCommunityToAPP()", "buyTeamToAPP()",
 			"buyChouJiangAPP()", "buyMyToAPP()", "buyMyRankAPP()", "buySetPhone()", "OnFinsh()" }, Calls);
-		Assert.True(Active("HomePageUI") && !Obj("OtherUI").activeSelf);
+		Assert.True(Active("HomePageUI") && !Active("OtherUI/PlayerInfo"));
 		Run(Btn + "Silver_Button");
 		Assert.True(Active("HomePageUI/Silver_Explain"));
 		Assert.False(Active("HomePageUI/Room") || Active("ScrollView/Room"));
@@ -101,13 +101,14 @@ public class CoreTests : GameTest
 		Assert.False(Active("HomePageUI/Room") || Active("ScrollView/Room"));
 		Run(Btn + "MyRoom_Button");
 		Assert.True(Active("HomePageUI/FriendPK") && !Active("HomePageUI/Message"));
-		Run(Btn + "Integral_Button");
-		Assert.True(Obj("OtherUI/Spectator").activeSelf);
-		Assert.False(Active("HomePageUI"));
 		Run(Sfx + "smartCallbackUserAttribute {\"loginSp\":\"0\"}", Btn + "Head_Button");
 		Assert.True(Active("OtherUI/PlayerInfo"));
 		Assert.Same(Game.playerModel, Game.playerModelInfo);
 		Assert.Equal(PageMode.HomePage, Game.gamePlayModel.playerInfo_before);
+		Obj("HomePageUI").SetActive(true);
+		Run(Btn + "Integral_Button");
+		Assert.True(Active("OtherUI/Spectator"));
+		Assert.False(Active("HomePageUI"));
 	}
 
 	[Fact]

@@ -7,7 +7,7 @@ public class GameOverUI : MonoBehaviour {
 		/// </summary>
 		public void gameoverCloseOtherUI(){
 				GameFactory.GetInstance().gameUI.SetActive(false);
-				GameFactory.GetInstance().otherUI.SetActive(false);
+				GameFactory.GetInstance().otherUI.transform.FindChild("PlayerInfo").gameObject.SetActive(false);
 				gameObject.transform.FindChild("WaitAgain").gameObject.SetActive(false);
 				gameObject.transform.FindChild("OhterExitAgainGame").gameObject.SetActive(false);
 				gameObject.transform.FindChild("ShareMatch").gameObject.SetActive(false);
