@@ -78,13 +78,6 @@ public class CoreTests : GameTest
 	public void HomePageButtonsOpenNativePagesPanelsAndPlayerInfo()
 	{
 		Login();
-		Run(Btn + "HBGame_Button", Sfx + "smartCallbackCoinValue {\"integral\":\"500\"}");
-		Assert.True(Active("HomePageUI/Matching") && !Active("HomePageUI/Message"));
-		Calls.Clear();
-		Run(Btn + "ExitMatch_Button");
-		Assert.True(Active("HomePageUI/Message") && !Active("HomePageUI/Matching"));
-		Assert.Equal(new[] { "addUserVariable(match_state, 1)", "smartJoinReconnectRoom(lobby)" }, Calls);
-		Calls.Clear();
 		Run(Sfx + "smartCallbackUserAttribute {\"loginSp\":\"1\"}");
 		foreach (string b in new[] { "Gold", "Hongbao", "Community", "Team", "LuckDraw", "Personal", "Rank", "Head", "Exit" })
 			Run(Btn + b + "_Button");

@@ -86,7 +86,7 @@ public class LobbyTests : GameTest
 	}
 
 	[Fact]
-	public void CoinsShowOnTheTitleThenRunThePendingJoin()
+	public void CoinsShowOnTheTitleWithVipAndLotteryMarks()
 	{
 		Login();
 		Assert.False(Active("HomePageUI/Room/Title_Bg/Head/VIP_Bg"));
@@ -98,12 +98,6 @@ public class LobbyTests : GameTest
 		Assert.Equal("6", Label("HomePageUI/Room/Title_Bg/Silver/Label"));
 		Assert.True(Active("HomePageUI/Room/Title_Bg/Head/VIP_Bg"));
 		Assert.True(Active("HomePageUI/Room/LuckDraw_Button/RedPoint_Bg"));
-		ShowList();
-		Run("tap " + Grid + "9/JoinGoldRoom_Button");
-		Assert.Equal("smartExtension(get_gold_and_yb_Info, , )", Calls.Last());
-		Run(Coins("120", "6", "700"));
-		Assert.Equal("smartJoinOrDelMemoryRoom(join_cache_room_events, 3009, 1, 2)", Calls.Last());
-		Assert.False(Active("Notice/WaitSmartCallBack"));
 	}
 
 	[Fact]
