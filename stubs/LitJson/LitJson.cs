@@ -73,11 +73,6 @@ namespace LitJson
 			return data.element.GetInt32();
 		}
 
-		public string ToJson()
-		{
-			return element.GetRawText();
-		}
-
 		public override string ToString()
 		{
 			return IsString ? element.GetString() : element.GetRawText();

@@ -89,8 +89,6 @@ namespace UnityEngine
 	{
 		byte[] pixels;
 
-		public Texture2D() : this(1, 1) { }
-
 		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGB24, false) { }
 
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
@@ -217,12 +215,12 @@ namespace UnityEngine.SceneManagement
 	{
 		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
 		{
-			return Engine.LoadScene(sceneBuildIndex, true);
+			return Engine.LoadScene(sceneBuildIndex);
 		}
 
 		public static void LoadScene(int sceneBuildIndex)
 		{
-			Engine.LoadScene(sceneBuildIndex, true).progress = 0.9f;
+			Engine.LoadScene(sceneBuildIndex).progress = 0.9f;
 		}
 	}
 }

@@ -14,6 +14,7 @@ public class InitGame : MonoBehaviour
     private Dictionary<int, Vector3> ballStartPosition = new Dictionary<int, Vector3>();
     private GameObject toast;
     private GameObject worldNotice;
+    private GameObject worldNoticeLabel;
 
     void Awake()
     {
@@ -39,6 +40,7 @@ public class InitGame : MonoBehaviour
         }
         toast = GameObject.Find("Toast");
         worldNotice = GameObject.Find("WorldNotice");
+        worldNoticeLabel = worldNotice.transform.FindChild("Label").gameObject;
         GameFactory.GetInstance().initPlayerModel = false;
     }
 
@@ -61,13 +63,12 @@ public class InitGame : MonoBehaviour
         }
 
         //世界公告
-        Transform label = worldNotice.transform.FindChild("Label");
-        if (GameFactory.GetInstance().worldNoticeList.Count > 0 && !(worldNotice.activeSelf && label.gameObject.activeSelf))
+        if (GameFactory.GetInstance().worldNoticeList.Count > 0 && !(worldNotice.activeSelf && worldNoticeLabel.activeSelf))
         {
-            label.GetComponent<UILabel>().text = GameFactory.GetInstance().worldNoticeList[0];
+            worldNoticeLabel.GetComponent<UILabel>().text = GameFactory.GetInstance().worldNoticeList[0];
             GameFactory.GetInstance().worldNoticeList.RemoveAt(0);
             worldNotice.SetActive(true);
-            label.gameObject.SetActive(true);
+            worldNoticeLabel.SetActive(true);
         }
 
         //换了账号，重新加载
