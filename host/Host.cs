@@ -56,7 +56,7 @@ public static class Host
 		Add("GameoverUI/Success", typeof(SuccessUI));
 		Add("GameoverUI/WaitAgain", typeof(WaitPlayerSelectAgainGame)).SetActive(false);
 		Add("OtherUI/PlayerInfo").SetActive(false);
-		Add("OtherUI/Spectator").SetActive(false);
+		Add("OtherUI/Spectator", typeof(SpectatorList)).SetActive(false);
 		Add("BuyToApp");
 		Add("Notice/JoinMemoryRoom", typeof(JoinMemoryRoomUI)).SetActive(false);
 		Add("NoviceCourse", typeof(NoviceCourse)).SetActive(false);
@@ -67,7 +67,7 @@ public static class Host
 			Add("Table/Ball_" + i, typeof(Ball)).transform.position = new Vector3(0, 0.83f, i * Config.ballDiameter);
 			Add("Table/Ball_" + i + "/Sound", typeof(GameSound), typeof(AudioSource));
 		}
-		Add("Cue");
+		Add("Cue").SetActive(false);
 		Add("XuanDing");
 		Add("BluetoothLE", typeof(BluetoothLE));
 		Add("OnClick", typeof(OnClick));
@@ -158,6 +158,11 @@ public static class Host
 			text.Append(" input=\"").Append(input.value).Append('"');
 		foreach (UITexture texture in go.GetComponents<UITexture>())
 			text.Append(" texture=").Append(texture.mainTexture == null ? "none" : texture.mainTexture.name);
+		foreach (Ball ball in go.GetComponents<Ball>())
+			if (ball.ballModel.lineDirection.magnitude > 0)
+				text.Append(" lineDirection=").Append(ball.ballModel.lineDirection);
+		foreach (AudioSource audio in go.GetComponents<AudioSource>())
+			text.Append(" clip=").Append(audio.clip == null ? "none" : audio.clip.name).Append(" volume=").Append(audio.volume.ToString("0.00", CultureInfo.InvariantCulture)).Append(audio.isPlaying ? " playing" : "");
 		text.Append('\n');
 		for (int i = 0; i < go.transform.childCount; i++)
 			Show(go.transform.GetChild(i).gameObject, go.transform.GetChild(i).gameObject.name, indent + "  ", text);

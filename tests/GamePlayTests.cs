@@ -14,12 +14,11 @@ public class GamePlayTests : GameTest
 
 	static Vector3 CueBall { get { return Game.ballDic[0].GetComponent<Ball>().ballModel.lineDirection; } }
 
-	/// <summary>Aims (the aiming UI, not in the sources, shows the cue in StrikeBall) for some seconds, then swings the phone.</summary>
+	/// <summary>Aims at ball 5 (a tap, unless still aiming) for some seconds, then swings the phone.</summary>
 	static float Swing(float aim, params string[] peak)
 	{
 		Game.ballDic[0].GetComponent<Ball>().ballModel.lineDirection = Vector3.zero;
-		Game.playMode = PlayMode.StrikeBall;
-		Obj("Cue").SetActive(true);
+		Run("tap Table/Ball_5");
 		Host.Wait(aim);
 		Run("send PhoneStrike bleControl 9.8");
 		foreach (string p in peak)
@@ -76,18 +75,21 @@ public class GamePlayTests : GameTest
 	public void PhoneSwingStrikesTheCueBallAlongTheCue()
 	{
 		StartMatch("7");
-		Game.playMode = PlayMode.StrikeBall;
-		Obj("Cue").transform.eulerAngles = new Vector3(0, 90, 0);
+		Obj("Table/Ball_5").transform.position = Obj("Table/Ball_0").transform.position + new Vector3(1, 0, 0);
+		Run("tap Table/Ball_5", "send PhoneStrike phoneDirection 8");
+		Assert.True(Active("Cue"));
+		Assert.Equal(PlayMode.StrikeBall, Game.playMode);
 		Host.Wait(1.1f);
+		Assert.Equal(93, Obj("Cue").transform.eulerAngles.y, 2);
 		Run("send PhoneStrike bleControl 9.8", "send PhoneStrike bleControl 15");
 		Assert.Equal(0, CueBall.magnitude);
 		Run("send PhoneStrike bleControl 9.8");
-		Assert.Equal(Config.cueMaxForce * 3.2f, CueBall.x, 4);
-		Assert.Equal(0, CueBall.z, 4);
+		Vector3 line = Quaternion.Euler(0, 93, 0) * Vector3.forward * Config.cueMaxForce * 3.2f;
+		Assert.Equal(line.x, CueBall.x, 3);
+		Assert.Equal(line.z, CueBall.z, 3);
 		Assert.False(Active("Cue"));
-		AudioSource sound = Obj("Table/Ball_0/Sound").GetComponent<AudioSource>();
-		Assert.Equal("trigger_cue", sound.clip.name);
-		Assert.True(sound.isPlaying);
+		Assert.Equal(PlayMode.ChooseBall, Game.playMode);
+		Assert.Contains("Sound clip=trigger_cue volume=1.00 playing", Run("show Table/Ball_0"));
 		Assert.Equal(0, Game.beforeHitTime);
 	}
 
@@ -123,6 +125,8 @@ public class GamePlayTests : GameTest
 	public void TheOthersCueIsShownAtTheCueBallAndTurnedAsSent()
 	{
 		StartMatch("8");
+		Run("tap Table/Ball_5");
+		Assert.False(Active("Cue"));
 		Run("send SmartFoxCallBack SmartFoxCallBackClub 1");
 		Assert.False(Active("Cue"));
 		Run("send SmartFoxCallBack SmartFoxCallBackClub 10@45@0");

@@ -18,7 +18,7 @@ public class GameScreenTests : GameTest
 	}
 
 	// logged in, my profile updated, a match on
-	static void Start(string striker = "7", string hb = "5", string type = IR, string me = "")
+	static void Start(string striker = "7", string hb = "2.5", string type = IR, string me = "")
 	{
 		Login();
 		Run(F + "UserAttribute " + J(me), F + "OtherUserAttribute " + J("uid=8 playerName=It"),
@@ -40,7 +40,7 @@ public class GameScreenTests : GameTest
 	{
 		Obj(HB).transform.localScale = Vector3.zero;
 		Start();
-		Assert.Equal(new[] { StringConfig.firstStrike, "5", "Me", "It", "0:0" }, Labels("", "Toast", HB + "/RandomNum_Label", M + "MyData/UserName", M + "OtherData/UserName", M + "Score"));
+		Assert.Equal(new[] { StringConfig.firstStrike, "2.5", "Me", "It", "0:0" }, Labels("", "Toast", HB + "/RandomNum_Label", M + "MyData/UserName", M + "OtherData/UserName", M + "Score"));
 		Assert.True(Active(MT) && !Active(OT) && Active(FB));
 		Assert.Equal("", Sprite(FS));
 		Obj("XuanDing").SetActive(false);
@@ -49,8 +49,7 @@ public class GameScreenTests : GameTest
 			seen.Add(Sprite(FS));
 		Assert.Superset(new HashSet<string> { "free_1", "free_2", "free_3" }, seen);
 		Assert.Equal(Vector3.one, Obj(HB).transform.localScale);
-		Game.selectBallNum = 2;
-		Host.Wait(0.1f);
+		Run("tap Table/Ball_2", "wait 0.1");
 		Assert.True(Active(G + "Rotate_Button/Stop"));
 		Game.selectBallNum = 4;
 		Host.Wait(3);

@@ -9,6 +9,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using UnityEngine;
 using Xunit;
 
 public class SpectatorAndDataTests : GameTest
@@ -108,13 +109,18 @@ public class SpectatorAndDataTests : GameTest
 	public void SpectatorSeesBothPlayersTheirTimeBarsTheWinnerAndLeaves()
 	{
 		Login();
-		Game.mySpectatorsModel.roomNum = "r9";
+		Run("click HomePageUI/HomePageOnClick UIActive Integral_Button");
+		Assert.Contains("smartExtension(get_spectators_list, , )", Calls);
+		Run("send SmartFoxCallBack smartCallbackGetSpectatorsList [{\"roomNum\":\"R77\"},{\"roomNum\":\"R78\"}]",
+			"tap OtherUI/Spectator/Grid/R78/Spectator_Button");
+		Assert.Equal("R78", Label("OtherUI/Spectator/Grid/R78/RoomNum_Label"));
+		Assert.Contains("smartPlayerToSpectator(R78)", Calls);
 		Run("send SmartFoxCallBack smartCallbackPlayerToSpectator PLAYER_TO_SPECTATOR", "wait 0.1");
 		Assert.True(Active("SpectatorUI/GameUI"));
 		Assert.False(Active("SpectatorUI/SpectatorGameOver"));
 		Assert.False(Active("HomePageUI"));
-		Assert.Contains("smartPlayerUserAttribute(r9)", Calls);
-		Assert.Contains("smartRoomAttribute(r9, spectator_reconnectInfo)", Calls);
+		Assert.Contains("smartPlayerUserAttribute(R78)", Calls);
+		Assert.Contains("smartRoomAttribute(R78, spectator_reconnectInfo)", Calls);
 
 		Run("send SmartFoxCallBack smartCallbackPlayerUserAttribute [{\"uid\":\"11\",\"playerName\":\"Ann\",\"playerSex\":\"0\"},{\"uid\":\"12\",\"playerName\":\"Bob\",\"playerSex\":\"1\"}]",
 			"send SmartFoxCallBack smartCallbackRoomAttribute {\"changeUserCode\":\"11\",\"gameMode\":\"1\"}",
@@ -139,7 +145,7 @@ public class SpectatorAndDataTests : GameTest
 		Assert.Equal("Bob", Game.spectatorPlayerModelAnother.playerName);
 
 		Run("click SpectatorUI OnActive Back_Button");
-		Assert.Contains("smartExtension(spectators_leave_room_events, roomName, r9)", Calls);
+		Assert.Contains("smartExtension(spectators_leave_room_events, roomName, R78)", Calls);
 		Run("send SmartFoxCallBack smartCallbackSpectatorsLeaveRoom 1");
 		Assert.False(Active("SpectatorUI"));
 		Assert.True(Active("HomePageUI") && Active("ScrollView/Room"));
@@ -173,5 +179,8 @@ public class SpectatorAndDataTests : GameTest
 		Assert.Equal(2, Game.followList.Count);
 		Assert.Equal("13", (string)Game.followList[1]["uid"]);
 		Assert.Equal(new[] { "r9", "r10" }, Game.spectatorsList.ConvertAll(s => s.roomNum));
+		Transform grid = Obj("OtherUI/Spectator/Grid").transform;
+		Assert.Equal(new[] { "r9", "r10" }, new[] { grid.GetChild(0).name, grid.GetChild(1).name });
+		Assert.Equal(2, grid.childCount);
 	}
 }

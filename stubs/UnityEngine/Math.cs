@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's value types (UnityEngine): Vector3, Quaternion, Color, Rect.
+// Stand-in for the Unity engine's value types and maths (UnityEngine): Vector3, Mathf, Quaternion, Color, Rect.
 using System;
 
 namespace UnityEngine
@@ -28,6 +28,13 @@ namespace UnityEngine
 		{
 			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
 		}
+	}
+
+	public static class Mathf
+	{
+		public const float Rad2Deg = (float)(180 / Math.PI);
+
+		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 	}
 
 	public struct Quaternion

@@ -393,6 +393,7 @@ public class JsonParse
             setModel(spectatorsModel, data[i]);
             GameFactory.GetInstance().spectatorsList.Add(spectatorsModel);
         }
+        GameFactory.GetInstance().otherUI.transform.FindChild("Spectator").GetComponent<SpectatorList>().showList();
     }
     #endregion
 

@@ -26,6 +26,7 @@ public class SmartFox
     public static void smartFollow(string uid, string type) { call("smartFollow", uid, type); }
     public static void smartSendExpression(string cmd, string expressionName, string uid) { call("smartSendExpression", cmd, expressionName, uid); }
     public static void smartPlayerUserAttribute(string roomName) { call("smartPlayerUserAttribute", roomName); }
+    public static void smartPlayerToSpectator(string roomName) { call("smartPlayerToSpectator", roomName); }
     public static void smartUserAttribute(string roomName, string userName) { call("smartUserAttribute", roomName, userName); }
     public static void IosOpenKey(int keyboardType, int length) { call("IosOpenKey", keyboardType, length); }
 }

@@ -26,7 +26,7 @@ public class GamePlayModel
     public string changeUserCode = "";
     public int my_win;
     public int other_win;
-    public int random_hb;
+    public decimal random_hb;
     public string winnerUsercode = "";
     public int againGame;
     public bool againResultBool;
