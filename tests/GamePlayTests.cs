@@ -80,11 +80,11 @@ public class GamePlayTests : GameTest
 		Assert.True(Active("Cue"));
 		Assert.Equal(PlayMode.StrikeBall, Game.playMode);
 		Host.Wait(1.1f);
-		Assert.Equal(93, Obj("Cue").transform.eulerAngles.y, 2);
+		Assert.Equal(96, Obj("Cue").transform.eulerAngles.y, 2);
 		Run("send PhoneStrike bleControl 9.8", "send PhoneStrike bleControl 15");
 		Assert.Equal(0, CueBall.magnitude);
 		Run("send PhoneStrike bleControl 9.8");
-		Vector3 line = Quaternion.Euler(0, 93, 0) * Vector3.forward * Config.cueMaxForce * 3.2f;
+		Vector3 line = Quaternion.Euler(0, 96, 0) * Vector3.forward * Config.cueMaxForce * 3.2f;
 		Assert.Equal(line.x, CueBall.x, 3);
 		Assert.Equal(line.z, CueBall.z, 3);
 		Assert.False(Active("Cue"));
@@ -112,8 +112,8 @@ public class GamePlayTests : GameTest
 	[Fact]
 	public void PhoneDirectionHasADeadZoneOffsetsAndIsClamped()
 	{
-		string[] angles = { "1.5", "-2", "8", "-6", "20", "-30" };
-		float[] expected = { 0, 0, 3, -4, 10, -10 };
+		string[] angles = { "1.5", "-2", "3", "-6", "20", "-30" };
+		float[] expected = { 0, 0, 1, -4, 10, -10 };
 		for (int i = 0; i < angles.Length; i++)
 		{
 			Run("send PhoneStrike phoneDirection " + angles[i]);

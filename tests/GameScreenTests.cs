@@ -163,7 +163,7 @@ public class GameScreenTests : GameTest
 		Run(C + "Follow_Button", F + "Follow 1", "wait 0.1");
 		Assert.Equal("smartFollow(8, 1)", Calls[2]);
 		Assert.False(Active(S + "Follow_Button"));
-		var shot = Application.dataPath + "/Screenshot.jpg";
+		var shot = Application.persistentDataPath + "/Screenshot.jpg";
 		File.Delete(shot);
 		Run(C + "Flaunt_Button", "wait 0.1");
 		var jpeg = File.ReadAllBytes(shot);
@@ -195,6 +195,8 @@ public class GameScreenTests : GameTest
 		Assert.Equal(new[] { Gone, StringConfig.jieqing, null }, Labels(S, "Tips_Label", "ZhaJieQing/Label", "Three_Win"));
 		Run(C + "Back_Button");
 		Assert.True(Active("HomePageUI") && !Active("GameoverUI"));
+		Over("whether_online_status=0");
+		Assert.Equal("", Label(S + "Tips_Label"));
 		Run(F + "GameOver " + J("winnerUsercode=8"));
 		Assert.True(Active("GameoverUI/Fail") && !Active("GameoverUI/Success"));
 	}

@@ -152,6 +152,9 @@ namespace UnityEngine
 
 		public static string dataPath { get { return Directory.GetCurrentDirectory(); } }
 
+		/// <summary>The player's writable data folder (the device's app files folder), made when first asked.</summary>
+		public static string persistentDataPath { get { return Directory.CreateDirectory(Path.Combine(dataPath, "persistent")).FullName; } }
+
 		public static void Quit()
 		{
 			Engine.quit = true;
@@ -181,10 +184,15 @@ namespace UnityEngine
 		public bool isDone;
 	}
 
-	public class AndroidJavaObject
+	public class AndroidJavaObject : IDisposable
 	{
 		/// <summary>Every call made to the native activity, as "method(arg1, arg2)".</summary>
 		public static readonly List<string> calls = new List<string>();
+
+		/// <summary>No native reference is held here to release.</summary>
+		public void Dispose()
+		{
+		}
 
 		public void Call(string methodName, params object[] args)
 		{

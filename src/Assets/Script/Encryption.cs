@@ -33,7 +33,7 @@ public class Encryption : MonoBehaviour
         request.UseAlternateSSL = true;
         request.Send();
         yield return StartCoroutine(request);
-        string data = request.Response.DataAsText;
+        string data = request.Response == null ? string.Empty : request.Response.DataAsText;
         if (!data.Equals(string.Empty))
         {
             MacJson(data);
@@ -62,13 +62,16 @@ public class Encryption : MonoBehaviour
         request.UseAlternateSSL = true;
         request.Send();
         yield return StartCoroutine(request);
-        string data = request.Response.DataAsText;
-        rankJson(data);
+        string data = request.Response == null ? string.Empty : request.Response.DataAsText;
+        if (!data.Equals(string.Empty))
+        {
+            rankJson(data);
+        }
     }
 
     public static void rankJson(string data)
     {
-        data = data.Substring(1, data.Length - 1);
+        data = data.Substring(1, data.Length - 2);
         JsonData dd = JsonMapper.ToObject(data);
         JsonData xx = dd["data"];
         JsonData jsonData = xx["user_fighting_capacity_rank"];

@@ -61,7 +61,7 @@ public class GameUI : MonoBehaviour
 			gameObject.transform.FindChild("GameUI").FindChild("BombBox").gameObject.SetActive(false);
 			gameObject.transform.FindChild("GameUI").FindChild("BombBox").FindChild("SetUp_Sprite").gameObject.SetActive(false);
 
-			gameObject.transform.FindChild("GameUI").FindChild("Menu_Sprite").localPosition = new Vector3(-486, -554, 0);
+			gameObject.transform.FindChild("GameUI").FindChild("Menu_Sprite").localPosition = new Vector3(gameObject.transform.FindChild("GameUI").FindChild("Menu_Button").localPosition.x > 0 ? 486 : -486, -554, 0);
 			gameObject.transform.FindChild("GameUI").FindChild("Menu_Button").gameObject.SetActive(true);
 			gameObject.transform.FindChild("GameUI").FindChild("BackHomePage_Button").gameObject.SetActive(false);
 

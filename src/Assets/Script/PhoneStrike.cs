@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class PhoneStrike : MonoBehaviour 
 {
@@ -44,7 +45,7 @@ public class PhoneStrike : MonoBehaviour
 				&& GameFactory.GetInstance().cueObj.activeSelf
 				&& GameFactory.GetInstance().beforeHitTime >= 1)
 			{
-				afterHit = float.Parse(phoneHit) - 9.8f;
+				afterHit = float.Parse(phoneHit, CultureInfo.InvariantCulture) - 9.8f;
 
 				float strikeTemp = GameFactory.GetInstance().strikeTemp_0;
 				float strikeValue = GameFactory.GetInstance().strikeValue_0;
@@ -94,14 +95,14 @@ public class PhoneStrike : MonoBehaviour
 	//处理击球方向
 	public void phoneDirection(string anglePhone)
 	{
-		float aplhaOriginal = float.Parse(anglePhone);
+		float aplhaOriginal = float.Parse(anglePhone, CultureInfo.InvariantCulture);
 		if (aplhaOriginal >= -2 && aplhaOriginal <= 2)
 		{
 			aplhaOriginal = 0;
 		}
 		else if (aplhaOriginal > 2)
 		{
-			aplhaOriginal = aplhaOriginal - 5;
+			aplhaOriginal = aplhaOriginal - 2;
 		}
 		else if (aplhaOriginal < -2)
 		{

@@ -7,9 +7,11 @@ public class SmartFox
 {
     private static void call(string method, params object[] args)
     {
-        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        jo.Call(method, args);
+        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+        {
+            jo.Call(method, args);
+        }
     }
 
     public static void smartLogin(string userName, string password, string zone, string token) { call("smartLogin", userName, password, zone, token); }

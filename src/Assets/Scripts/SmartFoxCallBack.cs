@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using LitJson;
 using UnityEngine;
@@ -405,7 +406,7 @@ public class SmartFoxCallBack : MonoBehaviour
             }
             else
             {
-                GameFactory.GetInstance().buyToApp.transform.FindChild("NeedMoreSilver").gameObject.SetActive(true);
+                GameFactory.GetInstance().initGameObj.GetComponent<InitGame>().cannotConnect();
             }
         }
     }
@@ -430,7 +431,7 @@ public class SmartFoxCallBack : MonoBehaviour
             }
             else
             {
-                GameFactory.GetInstance().buyToApp.transform.FindChild("NeedMoreSilver").gameObject.SetActive(true);
+                GameFactory.GetInstance().initGameObj.GetComponent<InitGame>().cannotConnect();
             }
         }
     }
@@ -546,9 +547,9 @@ public class SmartFoxCallBack : MonoBehaviour
                 else
                 {
                     string[] array = _message.Split('@');
-                    float xx = float.Parse(array[0]);
-                    float yy = float.Parse(array[1]);
-                    float zz = float.Parse(array[2]);
+                    float xx = float.Parse(array[0], CultureInfo.InvariantCulture);
+                    float yy = float.Parse(array[1], CultureInfo.InvariantCulture);
+                    float zz = float.Parse(array[2], CultureInfo.InvariantCulture);
                     GameFactory.GetInstance().cueObj.SetActive(true);
                     GameFactory.GetInstance().cueObj.transform.position = GameFactory.GetInstance().ballDic[0].transform.position;
                     GameFactory.GetInstance().cueObj.transform.FindChild("QiuGan").FindChild("QiuGan").FindChild("Model").localPosition=new Vector3(0,0,0);

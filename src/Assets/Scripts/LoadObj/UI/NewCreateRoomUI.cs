@@ -25,6 +25,8 @@ public class NewCreateRoomUI : MonoBehaviour
     {
         createRoomType = CreateRoomType.hb_room;
         chooseCreateRoomBg();
+        this.gameObject.transform.FindChild("Create").FindChild("RoomName").FindChild("RoomName_Input").gameObject.SetActive(true);
+        this.gameObject.transform.FindChild("Create").FindChild("RoomName").FindChild("FriendPK_Label").gameObject.SetActive(false);
         this.gameObject.transform.FindChild("Create").FindChild("RoomName").FindChild("RoomName_Input").FindChild("Label").GetComponent<UILabel>().text = "实力对决，抢" + GameFactory.GetInstance().gameTypeModelDic["1"].competition_hb_award_min + "-" + GameFactory.GetInstance().gameTypeModelDic["1"].competition_hb_award_max + "元随机奖金!";
         this.gameObject.transform.FindChild("Create").FindChild("HongBao").FindChild("Title_Label").GetComponent<UILabel>().text = GameFactory.GetInstance().gameTypeModelDic["1"].competition_hb_award_min + "-" + GameFactory.GetInstance().gameTypeModelDic["1"].competition_hb_award_max + "元随机奖金赛";
         this.gameObject.transform.FindChild("Create").FindChild("HongBao").FindChild("Need_Label").GetComponent<UILabel>().text = "消耗:" + GameFactory.GetInstance().gameTypeModelDic["1"].competition_hb_expend_integral + "积分";

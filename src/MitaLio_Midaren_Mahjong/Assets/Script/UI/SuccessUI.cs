@@ -45,6 +45,8 @@ public class SuccessUI : MonoBehaviour {
 		
 		if(GameFactory.GetInstance().playerModel.whether_online_status.Equals("1")||GameFactory.GetInstance().playerModel.whether_online_status.Equals("2")){
 				gameObject.transform.FindChild("Tips_Label").GetComponent<UILabel>().text =  "对手已断线,系统判定你获得胜利."  ;
+		}else{
+				gameObject.transform.FindChild("Tips_Label").GetComponent<UILabel>().text = string.Empty;
 		}
 		
 		
@@ -315,9 +317,12 @@ public class SuccessUI : MonoBehaviour {
 			screenShot.ReadPixels(rect, 0, 0);    
 			screenShot.Apply();
 			byte[] bytes = screenShot.EncodeToJPG();
-			GameFactory.GetInstance().filename=Application.dataPath+"/Screenshot.jpg"; 
+			GameFactory.GetInstance().filename=Application.persistentDataPath+"/Screenshot.jpg"; 
 			
 			System.IO.File.WriteAllBytes(GameFactory.GetInstance().filename, bytes);
+			if(GameFactory.GetInstance().screenshotTexture != null){
+					Destroy(GameFactory.GetInstance().screenshotTexture);
+			}
 			GameFactory.GetInstance().screenshotTexture =  screenShot ;
 			GameFactory.GetInstance().gameoverUI.transform.FindChild("ShareMatch").gameObject.SetActive(true);
 			GameFactory.GetInstance().gameoverUI.transform.FindChild("GameoverBg").gameObject.SetActive(false);
