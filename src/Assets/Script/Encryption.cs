@@ -7,8 +7,6 @@ using LitJson;
 
 public class Encryption : MonoBehaviour
 {
-    private static Dictionary<string, int> gv;
-
     public void encryptionCallBack(string message)
     {
         GameFactory.GetInstance().OnGUI += "android=" + message;

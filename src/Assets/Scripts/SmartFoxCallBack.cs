@@ -7,10 +7,6 @@ using UnityEngine;
 
 public class SmartFoxCallBack : MonoBehaviour
 {
-    public SmartFoxCallBack()
-    {
-    }
-
     //reconnection
     public void smartCallbackConnection(string boolString)
     {

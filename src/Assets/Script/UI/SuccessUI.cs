@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 public class SuccessUI : MonoBehaviour {
-		private static Dictionary<string,int> hv;
 		public void OnActive(GameObject obj){
 			switch(obj.name){
 					case "Flaunt_Button":

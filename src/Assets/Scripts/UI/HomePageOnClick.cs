@@ -6,7 +6,6 @@ public class HomePageOnClick : MonoBehaviour
 {
     GameObject message;
     GameObject matching;
-    private static Dictionary<string, int> gs;
 
     private void Start()
     {
