@@ -5,7 +5,7 @@ public class AnimationSprite : MonoBehaviour {
 		public bool isPlay ;
 		private float nextFire;
 		private UISprite sprite;
-		private int i;
+		private int spriteIndex;
 		/// <summary>
 		/// The name of the sprite.
 		/// </summary>
@@ -25,14 +25,14 @@ public class AnimationSprite : MonoBehaviour {
 
 		private void IsPlay(bool _isPlay){
 			if(_isPlay){
-					if(i<spriteName.Count){
+					if(spriteIndex<spriteName.Count){
 							if (Time.time>nextFire) {
 									nextFire =  Time.time + time ;
-									sprite.spriteName = spriteName[i];
-									i++;
+									sprite.spriteName = spriteName[spriteIndex];
+									spriteIndex++;
 							}
 					}else{
-							i=0;
+							spriteIndex=0;
 					}
 			}
 		}

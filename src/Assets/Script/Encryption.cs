@@ -43,12 +43,12 @@ public class Encryption : MonoBehaviour
         GameFactory.GetInstance().OnGUI += "data=" + data;
         data = data.Replace("[", string.Empty);
         data = data.Replace("]", string.Empty);
-        JsonData dd = JsonMapper.ToObject(data);
-        JsonData xx = dd["data"];
+        JsonData response = JsonMapper.ToObject(data);
+        JsonData responseData = response["data"];
         string macCode = string.Empty;
-        if (xx.Keys.Contains("macCode"))
+        if (responseData.Keys.Contains("macCode"))
         {
-            macCode = (string)xx["macCode"];
+            macCode = (string)responseData["macCode"];
         }
         macCode = macCode.Replace(":", string.Empty);
         GameFactory.GetInstance().playerModel.bleAddress = macCode;
@@ -70,9 +70,9 @@ public class Encryption : MonoBehaviour
     public static void rankJson(string data)
     {
         data = data.Substring(1, data.Length - 2);
-        JsonData dd = JsonMapper.ToObject(data);
-        JsonData xx = dd["data"];
-        JsonData jsonData = xx["user_fighting_capacity_rank"];
+        JsonData response = JsonMapper.ToObject(data);
+        JsonData responseData = response["data"];
+        JsonData jsonData = responseData["user_fighting_capacity_rank"];
         GameFactory.GetInstance().rankingList.Clear();
         for (int i = 0; i < jsonData.Count; i++)
         {

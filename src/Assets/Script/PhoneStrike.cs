@@ -4,7 +4,7 @@ using System.Globalization;
 
 public class PhoneStrike : MonoBehaviour 
 {
-	string length;
+	string playModeName;
 
 	float beforeHit;
 	float hit;
@@ -40,7 +40,7 @@ public class PhoneStrike : MonoBehaviour
 
 		if (GameFactory.GetInstance().playerType == PlayerType.Batter || GameFactory.GetInstance().playerType == PlayerType.Free)
 		{
-			length = GameFactory.GetInstance().playMode.ToString();
+			playModeName = GameFactory.GetInstance().playMode.ToString();
 			if (GameFactory.GetInstance().playMode == PlayMode.StrikeBall
 				&& GameFactory.GetInstance().cueObj.activeSelf
 				&& GameFactory.GetInstance().beforeHitTime >= 1)

@@ -11,12 +11,12 @@ public class LoadingUI : MonoBehaviour
     void Start()
     {
         StartCoroutine(loadScene());
-        int index = UnityEngine.Random.Range(0, 2);
-        if (index == 0)
+        int tipIndex = UnityEngine.Random.Range(0, 2);
+        if (tipIndex == 0)
         {
             transform.FindChild("Toast_Label").GetComponent<UILabel>().text = "温馨提示:游戏中的断线行为，会输掉比赛.";
         }
-        else if (index == 1)
+        else if (tipIndex == 1)
         {
             transform.FindChild("Toast_Label").GetComponent<UILabel>().text = "温馨提示:锁屏、断网、后台等操作会被系统判定为断线行为.";
         }

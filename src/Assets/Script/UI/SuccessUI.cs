@@ -7,7 +7,7 @@ public class SuccessUI : MonoBehaviour {
 		public void OnActive(GameObject obj){
 			switch(obj.name){
 					case "Flaunt_Button":
-					CaptureScreenshot2( new Rect(0f , 0f , Screen.width *1f , Screen.height  *1f ) );
+					CaptureScreenshot( new Rect(0f , 0f , Screen.width *1f , Screen.height  *1f ) );
 					
 					break;
 				case "Follow_Button":
@@ -305,7 +305,7 @@ public class SuccessUI : MonoBehaviour {
 		  
 		
 		// 保存截图为 JPG 格式 
-		private void CaptureScreenshot2(Rect rect)  
+		private void CaptureScreenshot(Rect rect)  
 		{  
 			Texture2D  screenShot = new Texture2D((int)rect.width,(int)rect.height, TextureFormat.RGB24, false);
 			StartCoroutine(SaveImage(screenShot ,  rect ) );

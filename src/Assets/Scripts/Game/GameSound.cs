@@ -20,25 +20,25 @@ public class GameSound : MonoBehaviour
 			{
 			case SoundType.Into_Hole:
 				this.soundVolume = 1f;
-				this.playBmg("Sound/into_hole", this.into_hole, this.soundVolume);
+				this.playBgm("Sound/into_hole", this.into_hole, this.soundVolume);
 				break;
 			case SoundType.Trigger_Ball:
 				this.soundVolume = Formula.lineSpeed(base.gameObject.transform.parent.GetComponent<Ball>().ballModel.lineDirection) / 1.5f;
-				this.playBmg("Sound/trigger_ball", this.trigger_ball, this.soundVolume);
+				this.playBgm("Sound/trigger_ball", this.trigger_ball, this.soundVolume);
 				break;
 			case SoundType.Trigger_Cue:
 				this.soundVolume = 1f;
-				this.playBmg("Sound/trigger_cue", this.trigger_cue, this.soundVolume);
+				this.playBgm("Sound/trigger_cue", this.trigger_cue, this.soundVolume);
 				break;
 			case SoundType.Trigger_Edge:
 				this.soundVolume = 1f;
-				this.playBmg("Sound/trigger_edge", this.trigger_edge, this.soundVolume);
+				this.playBgm("Sound/trigger_edge", this.trigger_edge, this.soundVolume);
 				break;
 			}
 		}
 	}
 
-	public void playBmg(string path, AudioClip audioClip, float volume)
+	public void playBgm(string path, AudioClip audioClip, float volume)
 	{
 		if (audioClip == null)
 		{

@@ -5,7 +5,7 @@ public class RoomList : MonoBehaviour
 {
     public string type = "3";
     private bool init;
-    private List<RoomModel> myRoomIndex = new List<RoomModel>();
+    private List<RoomModel> myRoomList = new List<RoomModel>();
     private int high_y;
 
     void OnEnable()                                               //UI显示时调用
@@ -57,7 +57,7 @@ public class RoomList : MonoBehaviour
             GameFactory.GetInstance().scrollView.transform.FindChild("Room").FindChild("Grid").GetComponent<UIGrid>().repositionNow = true;
             GameFactory.GetInstance().scrollView.transform.FindChild("Room").GetComponent<UIScrollView>().ResetPosition();
             GameFactory.GetInstance().scrollView.transform.FindChild("Room").FindChild("Grid").GetComponent<UIGrid>().keepWithinPanel = true;
-            myRoomIndex.Clear();
+            myRoomList.Clear();
             high_y = 0;
             switch (type)
             {
@@ -76,7 +76,7 @@ public class RoomList : MonoBehaviour
             {
                 if (GameFactory.GetInstance().roomList[i].roomNumber.Equals(GameFactory.GetInstance().playerModel.userCode))
                 {
-                    myRoomIndex.Add(GameFactory.GetInstance().roomList[i]);
+                    myRoomList.Add(GameFactory.GetInstance().roomList[i]);
                 }
                 if (GameFactory.GetInstance().roomList[i].roomNumber.Equals(GameFactory.GetInstance().playerModel.userCode) && i != 0) //有自己房间并且排序不是第一个，这地方的目的是把自己创建的房间放到最前
                 { continue; }
@@ -395,11 +395,11 @@ public class RoomList : MonoBehaviour
 
     public void delMemory()
     {
-        for (int i = 0; i < myRoomIndex.Count; i++)
+        for (int i = 0; i < myRoomList.Count; i++)
         {
-            GameFactory.GetInstance().roomList.Remove(myRoomIndex[i]);
+            GameFactory.GetInstance().roomList.Remove(myRoomList[i]);
         }
-        myRoomIndex.Clear();
+        myRoomList.Clear();
         GameFactory.GetInstance().gamePlayModel.homePageRoomList = true;
         GameFactory.GetInstance().homePageUI.transform.FindChild("Room").FindChild("CreateRoom_Button").GetComponent<UIButton>().normalSprite = "button_establish";
     }
