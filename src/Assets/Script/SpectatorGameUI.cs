@@ -53,8 +53,8 @@ public class SpectatorGameUI : MonoBehaviour
 		if (strikeTime <= 0)
 		{
 			strikeTime = 1;
-			gameObject.transform.FindChild("GameUI").FindChild("Match_Title").FindChild("MyData").FindChild("TimeProgress").GetComponent<UIProgressBar>().value = (float)GameFactory.GetInstance().spectatorPlayerModel.roundTime / (float)GameFactory.GetInstance().gamePlayModel.roundTime;
-			gameObject.transform.FindChild("GameUI").FindChild("Match_Title").FindChild("OtherData").FindChild("TimeProgress").GetComponent<UIProgressBar>().value = (float)GameFactory.GetInstance().spectatorPlayerModelAnother.roundTime / (float)GameFactory.GetInstance().gamePlayModel.roundTime;
+			gameObject.transform.FindChild("GameUI").FindChild("Match_Title").FindChild("MyData").FindChild("TimeProgress").GetComponent<UIProgressBar>().value = (float)GameFactory.GetInstance().spectatorPlayerModel.roundTime / GameFactory.GetInstance().gamePlayModel.roundTime;
+			gameObject.transform.FindChild("GameUI").FindChild("Match_Title").FindChild("OtherData").FindChild("TimeProgress").GetComponent<UIProgressBar>().value = (float)GameFactory.GetInstance().spectatorPlayerModelAnother.roundTime / GameFactory.GetInstance().gamePlayModel.roundTime;
 		}
 		else
 		{

@@ -161,7 +161,6 @@ public class SmartFoxCallBack : MonoBehaviour
         {
             JsonParse.userAttribute(GameFactory.GetInstance().playerModel, attribute);
             {
-                string json = "";
                 StringBuilder jsonstr = new StringBuilder();
                JsonWriter j = new JsonWriter(jsonstr);
                 j.WriteObjectStart();
@@ -171,12 +170,11 @@ public class SmartFoxCallBack : MonoBehaviour
                     j.Write(long.Parse(GameFactory.GetInstance().playerModel.userCode));
                 j.WriteObjectEnd();
 
-                json = jsonstr.ToString();
-                string sgInfo = json;
+                string json = jsonstr.ToString();
 
                 AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                 AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-                jo.Call("encryption", new object[] { "DownloadMac", sgInfo });
+                jo.Call("encryption", new object[] { "DownloadMac", json });
             }
             GameFactory.GetInstance().initPlayerModel = true;
             GameFactory.GetInstance().gamePlayModel.loginOneMsg = true;

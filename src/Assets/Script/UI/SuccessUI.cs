@@ -7,7 +7,7 @@ public class SuccessUI : MonoBehaviour {
 		public void OnActive(GameObject obj){
 			switch(obj.name){
 					case "Flaunt_Button":
-					CaptureScreenshot( new Rect(0f , 0f , Screen.width *1f , Screen.height  *1f ) );
+					CaptureScreenshot( new Rect(0f , 0f , Screen.width , Screen.height ) );
 					
 					break;
 				case "Follow_Button":

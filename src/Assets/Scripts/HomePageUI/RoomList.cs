@@ -279,10 +279,6 @@ public class RoomList : MonoBehaviour
 
     public void refresh()
     {
-        string title = "";
-        if (title.Length > 4)
-        {
-        }
         transform.gameObject.transform.FindChild("Title_Bg").FindChild("JiFen").FindChild("Label").GetComponent<UILabel>().text = GameFactory.GetInstance().playerModel.integral + "";
         transform.gameObject.transform.FindChild("Title_Bg").FindChild("Hongbao").FindChild("Label").GetComponent<UILabel>().text = GameFactory.GetInstance().playerModel.balance + "";
         transform.gameObject.transform.FindChild("Title_Bg").FindChild("Gold").FindChild("Label").GetComponent<UILabel>().text = GameFactory.GetInstance().playerModel.gold + "";
