@@ -19,20 +19,20 @@ public class GameSound : MonoBehaviour
 			switch (type)
 			{
 			case SoundType.Into_Hole:
-				this.soundVolume = 1f;
-				this.playBgm("Sound/into_hole", this.into_hole, this.soundVolume);
+				soundVolume = 1f;
+				playBgm("Sound/into_hole", into_hole, soundVolume);
 				break;
 			case SoundType.Trigger_Ball:
-				this.soundVolume = Formula.lineSpeed(base.gameObject.transform.parent.GetComponent<Ball>().ballModel.lineDirection) / 1.5f;
-				this.playBgm("Sound/trigger_ball", this.trigger_ball, this.soundVolume);
+				soundVolume = Formula.lineSpeed(gameObject.transform.parent.GetComponent<Ball>().ballModel.lineDirection) / 1.5f;
+				playBgm("Sound/trigger_ball", trigger_ball, soundVolume);
 				break;
 			case SoundType.Trigger_Cue:
-				this.soundVolume = 1f;
-				this.playBgm("Sound/trigger_cue", this.trigger_cue, this.soundVolume);
+				soundVolume = 1f;
+				playBgm("Sound/trigger_cue", trigger_cue, soundVolume);
 				break;
 			case SoundType.Trigger_Edge:
-				this.soundVolume = 1f;
-				this.playBgm("Sound/trigger_edge", this.trigger_edge, this.soundVolume);
+				soundVolume = 1f;
+				playBgm("Sound/trigger_edge", trigger_edge, soundVolume);
 				break;
 			}
 		}
@@ -42,18 +42,18 @@ public class GameSound : MonoBehaviour
 	{
 		if (audioClip == null)
 		{
-			audioClip = (Resources.Load(path) as AudioClip);
+			audioClip = Resources.Load(path) as AudioClip;
 		}
-		base.GetComponent<AudioSource>().volume = volume;
-		base.GetComponent<AudioSource>().clip = audioClip;
-		base.GetComponent<AudioSource>().Play();
+		GetComponent<AudioSource>().volume = volume;
+		GetComponent<AudioSource>().clip = audioClip;
+		GetComponent<AudioSource>().Play();
 	}
 
 	public void stopBgm()
 	{
-		if (base.GetComponent<AudioSource>().isPlaying)
+		if (GetComponent<AudioSource>().isPlaying)
 		{
-			base.GetComponent<AudioSource>().Stop();
+			GetComponent<AudioSource>().Stop();
 		}
 	}
 }
