@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 5: play again, novice course, phone as cue, sounds, reconnecting, mode choice.</summary>
+/// <summary>Play again, novice course, phone as cue, sounds, reconnecting, mode choice.</summary>
 public class GamePlayTests : GameTest
 {
 	static void StartMatch(string striker)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 8 create, 9 join, 10 remove a room, 11 quick match, 19 invitations.
+// Create, join and remove a room, quick match, invitations.
 public class RoomTests : GameTest
 {
 	const string Send = "send SmartFoxCallBack ";
